@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour {
+	private void Awake () {
+		DontDestroyOnLoad(gameObject);
+	}
+}
