@@ -13,7 +13,7 @@ public class CallBAcksVideoInapps : MonoBehaviour {
 			GirlGameConfigs.jarToast("Not rewarded..!");
 			return;
 		}
-		if (GirlGameConfigs.currentRewardDetrails == GTARewardType.video1) {
+		if (GirlGameConfigs.currentRewardDetrails == GTARewardType.video1 || GirlGameConfigs.currentRewardDetrails == GTARewardType.videoRewardCoins) {
 			AddCoinsCallBack (GirlGameConfigs.mee.videoRewardCoinsToAdd);
 		}else if(GirlGameConfigs.currentRewardDetrails == GTARewardType.videoRewardCoinsDouble)
         {
