@@ -98,7 +98,7 @@ public class CallBAcksVideoInapps : MonoBehaviour {
 			if (string.IsNullOrEmpty (PlayerPrefs.GetString ("IsPromocodeUsed", string.Empty))) {
 				PlayerPrefs.SetString ("IsPromocodeUsed", "Used");
 				GirlGameConfigs.jarToast ("Successfully Promo Code activated..!");
-				AddCoinsCallBack (0);
+				AddCoinsCallBack (GirlGameConfigs.mee.videoRewardCoinsToAdd);
 			} else {
 				GirlGameConfigs.jarToast ("Promo Code already used..!");
 			}

@@ -225,10 +225,12 @@ public class CallBacksTests : HostTest
 	{
 		Start("level1", "send GirlGameConfigs onPromoCodeCallBack yes");
 		Assert.Contains("Successfully Promo Code activated..!", Log);
+		Assert.Equal(1000, Coins);
 		Do("send GirlGameConfigs onPromoCodeCallBack yes", "send GirlGameConfigs onPromoCodeCallBack bribevia393");
 		Assert.Contains("Promo Code already used..!", Log);
 		Assert.Contains("Promo Code Invalid..!", Log);
 		Assert.Equal(550, PlayerPrefs.GetInt(GameEnums.TotalUnlockedLevs));
+		Assert.Equal(1000, Coins);
 	}
 }
 
