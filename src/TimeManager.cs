@@ -127,15 +127,20 @@ public class TimeManager: MonoBehaviour {
         // The countdown pauses while the help screen is showing.
         if (!timerfalse && PlayerPrefs.GetString("HelpShowing") != "true")
         {
-            // OnGUI runs once per GUI event, so how much is taken each frame depends on how many
-            // events arrive in it.
-            guiTime -= Time.deltaTime/2;
+            // OnGUI runs once per GUI event, so the time is taken on the repaint event alone, once a
+            // frame however many input events arrive in it.
+            if (Event.current.type == EventType.Repaint)
+            {
+                guiTime -= Time.deltaTime;
+            }
             // countDownSeconds stays 0, so restSeconds is minus guiTime and the Abs calls below
             // make the display positive. Example: guiTime 125.3 gives -125.3, ceiled to -125,
             // shown as "02:05".
             restSeconds = countDownSeconds - guiTime;
 
-            if (restSeconds == 60)
+            // Once, as the display goes from 01:01 to 01:00; roundedRestSeconds still holds the
+            // last event's value here.
+            if (Mathf.CeilToInt(restSeconds) == -60 && roundedRestSeconds == -61)
             {
                 print("One Minute Left");
             }

@@ -235,8 +235,8 @@ namespace UnityEngine
 			}
 		}
 
-		// One frame: Start, Update, the Invokes and coroutines that are due, OnGUI for layout and
-		// for repaint, then a level change that was asked for.
+		// One frame: Start, Update, the Invokes and coroutines that are due, OnGUI for each GUI event,
+		// then a level change that was asked for.
 		public static void Frame(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
@@ -269,8 +269,18 @@ namespace UnityEngine
 					}
 				}
 			}
-			for (int pass = 0; pass < 2; pass++)
+			// A GUI event for each input of the frame, then layout and repaint, as the engine sends them.
+			List<EventType> events = new List<EventType>();
+			if (Input.mouseDown)
 			{
+				events.Add(EventType.MouseDown);
+			}
+			events.AddRange(Input.down.Select(k => EventType.KeyDown));
+			events.Add(EventType.Layout);
+			events.Add(EventType.Repaint);
+			foreach (EventType type in events)
+			{
+				Event.current = new Event { type = type };
 				GUI.drawn.Clear();
 				Each("OnGUI");
 			}
@@ -411,6 +421,15 @@ namespace UnityEngine
 		public GUIStyle label = new GUIStyle();
 		public GUIStyle box = new GUIStyle();
 	}
+
+	// The GUI event that OnGUI is handling.
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
+	public enum EventType { MouseDown, KeyDown, Layout, Repaint }
 
 	// Keeps the labels of the last OnGUI pass, for the host to show.
 	public static class GUI
