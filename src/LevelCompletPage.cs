@@ -101,9 +101,9 @@ public class LevelCompletPage : MonoBehaviour {
 		{
 			ButtonsFuntionality(Input.mousePosition);
 		}
-		// This is a fixed 1000 degrees per frame, so the fan speed depends on frame rate.
-		left_fan.transform.Rotate(0f, 0f, 1000f);
-		right_fan.transform.Rotate(0f, 0f, 1000f);
+		// 1000 degrees a second, whatever the frame rate.
+		left_fan.transform.Rotate(0f, 0f, 1000f * Time.deltaTime);
+		right_fan.transform.Rotate(0f, 0f, 1000f * Time.deltaTime);
 		// Scrolls the sky texture with elapsed time, so the offset keeps growing and relies on
 		// texture wrapping.
 		menuSky1.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(Time.time * movementSpeed, 0f);

@@ -82,8 +82,8 @@ public class LevelFailedPage : MonoBehaviour {
 		{
 			ButtonsFuntionality(Input.mousePosition);
 		}
-		left_fan.transform.Rotate(0f, 0f, 1000f);
-		right_fan.transform.Rotate(0f, 0f, 1000f);
+		left_fan.transform.Rotate(0f, 0f, 1000f * Time.deltaTime);
+		right_fan.transform.Rotate(0f, 0f, 1000f * Time.deltaTime);
 		menuSky1.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(Time.time * movementSpeed, 0f);
 	}
 
