@@ -15,13 +15,11 @@ public class AnimationTransition
 	
 	public AnimationSequence g_commonWallAniSeq = new AnimationSequence();
 	
-	public AnimationTransition(){}
-	
 	public void TransitionForward(GameObject _obj, double _t, double _transitionTime)
 	{
 		// Maps _t in 0..1 onto a frame index, e.g. _t 0.5 with 11 frames gives index 5; the cast
 		// truncates toward zero.
-		int fIndex = (int)((_t * (g_commonWallAniSeq.GetNumAnimationFrames() - 1)));
+		int fIndex = (int)(_t * (g_commonWallAniSeq.GetNumAnimationFrames() - 1));
 
 		// When the target frame is already showing, nothing is stepped this call.
 		if(fIndex == g_commonWallAniSeq.GetCurrAnimationIndex())

@@ -1,8 +1,5 @@
 using UnityEngine;
 public class CallBAcksVideoInapps : MonoBehaviour {
-	public CallBAcksVideoInapps(){
-		
-	}
 	//video callbacks
 	public void VideoWatchedCallBacks(bool watchedFully=true)
 	{

@@ -81,9 +81,9 @@ public class LevelCompletPage : MonoBehaviour {
 		resolutionIndependent();
 		// The panels move only on y, to the target positions found above; the small delays stagger
 		// their start.
-		iTween.MoveTo(menuup.gameObject, iTween.Hash("y", upmainposs.transform.position.y, "time", 1, "delay", 0.01, "easetype", "easeOutExpo"));
-		iTween.MoveTo(menudown.gameObject, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
-		iTween.MoveTo(scoreObj.gameObject, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
+		iTween.MoveTo(menuup, iTween.Hash("y", upmainposs.transform.position.y, "time", 1, "delay", 0.01, "easetype", "easeOutExpo"));
+		iTween.MoveTo(menudown, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
+		iTween.MoveTo(scoreObj, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
 		Invoke("LevelComAd", 1.6f);
 		lvlScoreTxt.text = MenuPage.lvlscore.ToString();
 		totalScoreTxt.text = MenuPage.totalscore.ToString();

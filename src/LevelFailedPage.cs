@@ -56,9 +56,9 @@ public class LevelFailedPage : MonoBehaviour {
 		MenuPage.totalscore = PlayerPrefs.GetInt(GameEnums.Totalscore);
 		print(menuSky1 + "....menuSky1...");
 		resolutionIndependent();
-		iTween.MoveTo(menuup.gameObject, iTween.Hash("y", upmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
-		iTween.MoveTo(menudown.gameObject, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
-		iTween.MoveTo(scoreObj.gameObject, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
+		iTween.MoveTo(menuup, iTween.Hash("y", upmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
+		iTween.MoveTo(menudown, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
+		iTween.MoveTo(scoreObj, iTween.Hash("y", downmainposs.transform.position.y, "time", 1, "delay", 0.02, "easetype", "easeOutExpo"));
 		// Sets countactive after 0.9 s, which lets OnGUI start raising lvlposs.
 		StartCoroutine("forscore");
 		lvlScoreTxt.text = MenuPage.lvlscore.ToString();

@@ -147,7 +147,7 @@ public class TimeManager: MonoBehaviour {
 
             roundedRestSeconds = Mathf.CeilToInt(restSeconds);
             displaySeconds = System.Math.Abs(roundedRestSeconds % 60);
-            displayMinutes = System.Math.Abs(roundedRestSeconds / (60));
+            displayMinutes = System.Math.Abs(roundedRestSeconds / 60);
             GUI.color = Color.white;
             text = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
             GUI.Label(new Rect(Screen.width / 6f, Screen.height / 14, Screen.width, Screen.height / 3), text);
